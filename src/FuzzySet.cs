@@ -70,6 +70,10 @@ namespace CNefProx
                     }
                     else if (x >= b && x < c)
                     {
+                        mfr = (c - x) / (c - b);
+                    }
+                    else if (x > a && x < b)
+                    {
                         mfr = (x - a) / (b - a);
                     }
                     else
@@ -78,7 +82,7 @@ namespace CNefProx
                 case FuzzyPartition.FuzzyForm.Trapezoid:
                     if (((x < b && ls) || (x > c && rs)) || (x >= b && x <= c))
                     {
-                        mfr = 0;
+                        mfr = 1;
                     }
                     else if (x >= c && x < d)
                     {
@@ -86,7 +90,7 @@ namespace CNefProx
                     }
                     else if (x < b && x > a)
                     {
-                        mfr = x - a - (b - a);
+                        mfr = (x - a) / (b - a);
                     }
                     else
                         mfr = 0;

@@ -1,0 +1,62 @@
+using System;
+using Xunit;
+
+namespace CNefProx.Tests
+{
+    public class TrainingTests
+    {
+        // y = x*x at 21 points of [0, 1], one input and one output of the given form.
+        static NefProx SquareModel(FuzzyPartition.FuzzyForm form, int sets)
+        {
+            var input = new double[21, 1];
+            var output = new double[21, 1];
+            for (int i = 0; i < 21; i++)
+            {
+                input[i, 0] = i / 20.0;
+                output[i, 0] = input[i, 0] * input[i, 0];
+            }
+            var model = new NefProx(1, 1);
+            model.addLearningSet(input, output);
+            var ip = new FuzzyPartition(sets, form);
+            var op = new FuzzyPartition(sets, form);
+            ip.GF = op.GF = 1;
+            model.addProperties(new[] { ip }, new[] { op });
+            model.MaxEpoch = 10;
+            return model;
+        }
+
+        [Theory]
+        [InlineData(FuzzyPartition.FuzzyForm.Triangle, false, false, false)]
+        [InlineData(FuzzyPartition.FuzzyForm.Triangle, true, false, false)]
+        [InlineData(FuzzyPartition.FuzzyForm.Trapezoid, false, false, false)]
+        [InlineData(FuzzyPartition.FuzzyForm.Trapezoid, true, false, false)]
+        [InlineData(FuzzyPartition.FuzzyForm.Gaussian, false, false, false)]
+        [InlineData(FuzzyPartition.FuzzyForm.Gaussian, true, false, false)]
+        [InlineData(FuzzyPartition.FuzzyForm.Triangle, false, true, false)]
+        [InlineData(FuzzyPartition.FuzzyForm.Triangle, false, false, true)]
+        internal void TrainedModelApproximatesSquare(FuzzyPartition.FuzzyForm form, bool mom, bool batch, bool product)
+        {
+            var model = SquareModel(form, 9);
+            model.oUnit[0].IsMOM = mom;
+            model.IsBatch = batch;
+            NefProx.TnormMin = !product;
+            try
+            {
+                model.Train();
+                foreach (double x in new[] { 0.3, 0.4, 0.5, 0.6, 0.7 })
+                {
+                    Assert.InRange(model.Generate_Output(new[] { x })[0], x * x - 0.075, x * x + 0.075);
+                }
+            }
+            finally { NefProx.TnormMin = true; }
+        }
+
+        [Fact]
+        public void TrainWithoutPatternsThrows()
+        {
+            var model = new NefProx(1, 1);
+            model.addLearningSet(new double[0, 1], new double[0, 1]);
+            Assert.Throws<IndexOutOfRangeException>(() => model.Train());
+        }
+    }
+}
