@@ -428,7 +428,7 @@ namespace CNefProx
 					switch(oUnit[j].OutProp.Form)
 					{
 						case FuzzyPartition.FuzzyForm.Triangle		:
-						deriv = deriv*(oUnit[j].OutProp.fuzzySet[maxid].c-oUnit[j].OutProp.fuzzySet[maxid].c)*R.MF;
+						deriv = deriv*(oUnit[j].OutProp.fuzzySet[maxid].c-oUnit[j].OutProp.fuzzySet[maxid].a)*R.MF;
 						delta = sigma_b*errors[j]*(oUnit[j].OutProp.fuzzySet[maxid].c-oUnit[j].OutProp.fuzzySet[maxid].a)* (1-oUnit[j].OutProp.fuzzySet[maxid].MF)*R.MF;
 						if(oUnit[j].OutProp.fuzzySet[maxid].MF>0)
 						{

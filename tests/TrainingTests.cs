@@ -52,6 +52,15 @@ namespace CNefProx.Tests
         }
 
         [Fact]
+        public void TrainingChangesTheWidthOfOutputSets()
+        {
+            var model = SquareModel(FuzzyPartition.FuzzyForm.Triangle, 5);
+            model.Train();
+            // MakePartition gives each triangle a width c - a of 2 / (5 + 1) on [0, 1].
+            Assert.Contains(model.oUnit[0].OutProp.fuzzySet, s => !s.ls && !s.rs && Math.Abs(s.c - s.a - 2.0 / 6) > 1e-9);
+        }
+
+        [Fact]
         public void TrainWithoutPatternsThrows()
         {
             var model = new NefProx(1, 1);
