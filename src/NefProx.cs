@@ -38,6 +38,8 @@ namespace CNefProx
 		JOutput = jOutput;
 		Rule = preRule.Count;
 		RuleBase = preRule;
+		for(int i=0; i<Rule; i++)
+			pats.Add(0);
 	}
 	
 	public  NefProx(int jInput,int jOutput)
@@ -336,6 +338,8 @@ namespace CNefProx
 		//pembuatan aturan dari mean yang di hitung
 		for(int i=0; i<Rule; i++)
 		{
+			if((int)pats[i]==0)
+				continue;
 			for(int j=0; j<JOutput; j++)
 			{
 				mean[i,j] = mean[i,j]/(int)pats[i];

@@ -61,6 +61,34 @@ namespace CNefProx.Tests
         }
 
         [Fact]
+        public void PriorRulesComeFirstAndAreRecomputedOnlyFromTheirPatterns()
+        {
+            // y = x1 + x2; no pattern falls into input sets {2, 0}.
+            var input = new double[,] { { 0, 0 }, { 0.1, 0 }, { 0.5, 0.5 }, { 1, 1 }, { 0, 1 } };
+            var output = new double[,] { { 0 }, { 0.1 }, { 1 }, { 2 }, { 1 } };
+            var hit = new uRule(2, 1) { antecedent = new[] { 0, 0 }, conclusion = new[] { 2 } };
+            var missed = new uRule(2, 1) { antecedent = new[] { 2, 0 }, conclusion = new[] { 1 } };
+            var model = new NefProx(2, 1, new System.Collections.ArrayList { hit, missed });
+            model.addLearningSet(input, output);
+            var triangles = new Func<FuzzyPartition>(() => new FuzzyPartition(3, FuzzyPartition.FuzzyForm.Triangle));
+            model.addProperties(new[] { triangles(), triangles() }, new[] { triangles() });
+            model.MaxEpoch = 10;
+
+            model.Train();
+
+            Assert.Equal(5, model.RuleBase.Count);
+            Assert.Same(hit, model.RuleBase[0]);
+            Assert.Same(missed, model.RuleBase[1]);
+            Assert.Equal(new[] { 1, 1 }, ((uRule)model.RuleBase[2]).antecedent);
+            Assert.Equal(new[] { 2, 2 }, ((uRule)model.RuleBase[3]).antecedent);
+            Assert.Equal(new[] { 0, 2 }, ((uRule)model.RuleBase[4]).antecedent);
+            // The mean output 0.05 of its two patterns lies best in output set 0.
+            Assert.Equal(new[] { 0 }, hit.conclusion);
+            Assert.Equal(new[] { 1 }, missed.conclusion);
+            Assert.InRange(model.Generate_Output(new[] { 1.0, 0 })[0], 0.75, 1.25);
+        }
+
+        [Fact]
         public void TrainWithoutPatternsThrows()
         {
             var model = new NefProx(1, 1);
