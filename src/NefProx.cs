@@ -767,6 +767,10 @@ namespace CNefProx
 				PatternStdDev[j] += Math.Pow(PatternMean[j]-PatternPats[i,j],2);
 			}
 		}
+		for(int j=0; j<PatternStdDev.Length; j++)
+		{
+			PatternStdDev[j] = Math.Sqrt(PatternStdDev[j]/dataset);
+		}
 	 }
 	 
   }
