@@ -271,7 +271,7 @@ namespace CNefProx
 
 	private void Create_Mamdani_Rule()
 	{
-		mean = new double[lSet.dataset,JOutput];
+		mean = new double[Math.Max(lSet.dataset,Rule),JOutput];
 		for(int i=0; i<lSet.dataset; i++)// untuk semua data set
 		{
 			double[] inpatterns = CopyArrayLine(lSet.input,i);
@@ -428,7 +428,7 @@ namespace CNefProx
 				{
 					int maxid = R.conclusion[j];
 					double deriv = (2*oUnit[j].OutProp.fuzzySet[maxid].MF-1)*Math.Abs(errors[j]);
-					R.Error = deriv;
+					R.Error += deriv;
 					switch(oUnit[j].OutProp.Form)
 					{
 						case FuzzyPartition.FuzzyForm.Triangle		:

@@ -86,6 +86,13 @@ namespace CNefProx.Tests
             Assert.Equal(new[] { 0 }, hit.conclusion);
             Assert.Equal(new[] { 1 }, missed.conclusion);
             Assert.InRange(model.Generate_Output(new[] { 1.0, 0 })[0], 0.75, 1.25);
+
+            // More prior rules than patterns, and a pattern falls into the last prior rule.
+            var few = new NefProx(2, 1, new System.Collections.ArrayList { hit, missed, new uRule(2, 1) { antecedent = new[] { 2, 2 }, conclusion = new[] { 0 } } });
+            few.addLearningSet(new double[,] { { 0, 0 }, { 1, 1 } }, new double[,] { { 0 }, { 2 } });
+            few.addProperties(new[] { triangles(), triangles() }, new[] { triangles() });
+            few.Train();
+            Assert.Equal(new[] { 2 }, ((uRule)few.RuleBase[2]).conclusion);
         }
 
         [Fact]
