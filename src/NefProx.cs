@@ -215,7 +215,7 @@ namespace CNefProx
 		double[] dummy = new double[Pattern.GetLength(1)];
 		for (int i=0; i<Pattern.GetLength(1); i++)
 		{
-			dummy[i] = (double)Pattern.GetValue(line,i);
+			dummy[i] = Pattern[line,i];
 		}
 		return dummy;
 	}
@@ -881,7 +881,7 @@ namespace CNefProx
 		double[] pat = new double[array.GetLength(0)];
 		for (int i=0; i<array.GetLength(0);i++)
 		{
-			pat[i]+= (double)array.GetValue(i,cols);
+			pat[i]+= array[i,cols];
 		}
 		return pat;
 	}

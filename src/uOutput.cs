@@ -127,7 +127,7 @@ namespace CNefProx
                 }
                 // If no set fired, Output falls back to 0 instead of dividing by zero.
                 if (den > 0)
-                    Output = (double)(num / den);
+                    Output = num / den;
                 else
                     Output = 0;
             }
@@ -184,7 +184,7 @@ namespace CNefProx
                     y = y + delta;
                 }
                 if (den > 0)
-                    Output = (double)(num / den);
+                    Output = num / den;
                 else
                     Output = 0;
             }
