@@ -562,7 +562,6 @@ namespace CNefProx
 				Nefprox_Adapt(lSet.dataset);
 				Nefprox_Reset_Delta();
 			}
-			double storeerror = Error;
 			if(epoch_count==1) //pelatihan pertama
 			{
 				best_error = Error;
@@ -649,7 +648,7 @@ namespace CNefProx
 		//membuat aturan
 		Create_Mamdani_Rule();
 		//melatih fuzzy i/o set
-		int epoch_count = Nefprox_Training();
+		Nefprox_Training();
 		
 		Mamdani_Test_Pattern();
 		
@@ -669,15 +668,13 @@ namespace CNefProx
 	
 	public double[] Generate_Output(double[] input)
 	{
-		double[] output = new double[JOutput];
 		for(int i=0; i<JInput; i++)
 		{
 			iUnit[i].InProp.Compute_Pattern_Membership(input,i);
 		}
 		Reset_Mamdani_Output();
 		Compute_Mamdani_RuleFulFillment();
-		output = Compute_Mamadani_Output();
-		return output;
+		return Compute_Mamadani_Output();
 	}
 	
 	
