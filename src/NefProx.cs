@@ -248,13 +248,13 @@ namespace CNefProx
 		foreach(uRule R in RuleBase)
 		{
 			double RuleMF=1;
-			int[] imaxs = R.antecedent;
-			int[] omaxs = R.conclusion;
+			int[] antecedent = R.antecedent;
+			int[] conclusion = R.conclusion;
 			for (int i=0; i<JInput; i++)
 			{
-				if(imaxs[i]>=0)
+				if(antecedent[i]>=0)
 				{
-					RuleMF = uRule.Compute_TNorm(RuleMF,iUnit[i].InProp.fuzzySet[imaxs[i]].MF, TnormMin);
+					RuleMF = uRule.Compute_TNorm(RuleMF,iUnit[i].InProp.fuzzySet[antecedent[i]].MF, TnormMin);
 				}
 			}
 			R.MF = RuleMF;
