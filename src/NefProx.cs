@@ -262,7 +262,7 @@ namespace CNefProx
 			{
 				if(RuleMF>0)
 				{
-					oUnit[j].OutProp.fuzzySet[omaxs[j]].MF = uOutput.Compute_SNorm(RuleMF, oUnit[j].OutProp.fuzzySet[omaxs[j]].MF);
+					oUnit[j].OutProp.fuzzySet[conclusion[j]].MF = uOutput.Compute_SNorm(RuleMF, oUnit[j].OutProp.fuzzySet[conclusion[j]].MF);
 				}
 			}
 		}
@@ -654,7 +654,7 @@ namespace CNefProx
 		
 	}
 	
-	private  double[] Compute_Mamadani_Output()
+	private  double[] Compute_Mamdani_Output()
 	{
 		double[] gen_output = new double[JOutput];
 		for(int i=0; i<JOutput; i++)
@@ -674,7 +674,7 @@ namespace CNefProx
 		}
 		Reset_Mamdani_Output();
 		Compute_Mamdani_RuleFulFillment();
-		return Compute_Mamadani_Output();
+		return Compute_Mamdani_Output();
 	}
 	
 	
