@@ -126,7 +126,7 @@ namespace CNefProx
 	{
 		//masukan training set
 		//input
-		double[,] input_training = new double[,] { {    0.947869,+    1.065921,+    1.135167,+    1.139256 }, {+    0.944657,+    1.100647,+    1.129238,+  1.145032 } };
+		double[,] input_training = new double[,] { { 0.947869, 1.065921, 1.135167, 1.139256 }, { 0.944657, 1.100647, 1.129238, 1.145032 } };
 		
 		//output
 		double[,] output_training = new double[,] { { 1.051655}, {1.004876 } };
