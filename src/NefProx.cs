@@ -138,9 +138,9 @@ namespace CNefProx
 		Mamdani4x1.addLearningSet(input_training,output_training);
 		
 		//menginisialisasi partisi masukan
-		FuzzyPartition[] iP = new FuzzyPartition[4];
-		FuzzyPartition[] oP = new FuzzyPartition[1];
-		for(int i=0; i<4; i++)
+		FuzzyPartition[] iP = new FuzzyPartition[Mamdani4x1.JInput];
+		FuzzyPartition[] oP = new FuzzyPartition[Mamdani4x1.JOutput];
+		for(int i=0; i<Mamdani4x1.JInput; i++)
 		{
 			iP[i] = new FuzzyPartition(7, FuzzyPartition.FuzzyForm.Triangle);	
 		}
